@@ -103,13 +103,13 @@ namespace LogParser.Domain.Mgc
         }
 
         /// <summary>
-        /// Alternate packing: the top 3 bits hold the major part, the middle mask is applied and
-        /// shifted by 7, and the low 7 bits hold the last part.
+        /// Alternate packing: the top 3 bits hold the major part, the middle six bits (mask 0x1F80,
+        /// shifted by 7) the middle part, and the low 7 bits the last part.
         /// </summary>
         public static string EventNumToFirmwareRevAlt(ushort num)
         {
             ushort one = (ushort)((num & 0xE000) >> 13);
-            ushort two = (ushort)((num & 0x1F10) >> 7);
+            ushort two = (ushort)((num & 0x1F80) >> 7);
             ushort three = (ushort)(num & 0x007F);
             return String.Format(" {0}.{1}.{2}", one, two, three);
         }

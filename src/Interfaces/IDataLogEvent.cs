@@ -1,0 +1,9 @@
+namespace LogParser.Interfaces
+{
+    public interface IDataLogEvent
+    {
+        int Length { get; }
+        byte[] OriginalBytes { get; }
+        string ToString(bool showRestricted);
+    }
+}

@@ -1,0 +1,9 @@
+namespace LogParser.Interfaces
+{
+    public interface IFlagOption
+    {
+        string Name { get; }
+        int Bit { get; }
+        bool Value { get; set; }
+    }
+}

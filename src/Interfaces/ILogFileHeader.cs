@@ -1,0 +1,8 @@
+namespace LogParser.Interfaces
+{
+    public interface ILogFileHeader
+    {
+        char Code { get; }
+        string Description { get; }
+    }
+}

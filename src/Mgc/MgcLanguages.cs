@@ -1,0 +1,11 @@
+namespace LogParser.Domain.Mgc
+{
+    public enum MgcLanguages
+    {
+        English,
+        French,
+        Spanish,
+        German,
+        Portuguese
+    }
+}

@@ -1,0 +1,7 @@
+namespace LogParser.Domain.MgcDisposable
+{
+    public enum MgcDisposableSensorType
+    {
+        LEL = 4
+    }
+}

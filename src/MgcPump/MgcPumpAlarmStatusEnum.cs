@@ -1,0 +1,20 @@
+namespace LogParser.Domain.MgcPump
+{
+    public enum MgcPumpAlarmStatusEnum
+    {
+        NoAlarm,
+        Spanning,
+        ErrorAlarm,
+        ErrorAlarmAcknowledged,
+        WarmingUp,
+        LowBat,
+        TwaAlarm,
+        StelAlarm,
+        LowAlarm,
+        LowAlarmAcknowledged,
+        HighAlarm,
+        MultiAlarm,
+        Charging,
+        Testing
+    }
+}

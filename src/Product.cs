@@ -1,0 +1,8 @@
+namespace LogParser.Domain
+{
+    public enum Product
+    {
+        Mgc,
+        MgcPump
+    }
+}
