@@ -224,8 +224,8 @@ namespace LogParser.Domain.Mgc
                             // as -10, which shows as -1 ppm.
                             double sByte = byteV <= 127 ? (short)byteV : (short)(byteV | 0xFF00);
                             double uByte = byteV;
-                            ushort logtype = (ushort)(((ushort)(this.EventData >> 8)) & 127);
-                            switch (logtype)
+                            ushort logType = (ushort)((this.EventData >> 8) & 127);
+                            switch (logType)
                             {
                                 case 0x0000: extraNumberStr = "H2S ST MIN:" + ((uByte / 100.0)) + "V"; break;
                                 case 0x0001: extraNumberStr = "CO ST MIN:" + ((uByte / 100.0)) + "V"; break;
@@ -246,13 +246,13 @@ namespace LogParser.Domain.Mgc
                                     // Scales the raw byte by 5 mV per count, e.g. 100 gives 0.5 V,
                                     // and values from 0.4 V to 0.6 V inclusive pass.
                                     uByte = uByte * 5.0 / 1000.0;
-                                    extraNumberStr = (logtype == 14) ? "H2S" : "CO";
+                                    extraNumberStr = (logType == 14) ? "H2S" : "CO";
                                     extraNumberStr += " ST Base:" + uByte + "V";
                                     extraNumberStr += (uByte >= 0.4 && uByte <= 0.6) ? "( OK )" : "( FAIL )";
                                     break;
                                 case 0x0010:
                                 case 0x0011:
-                                    extraNumberStr = (logtype == 16) ? "H2S" : "CO";
+                                    extraNumberStr = (logType == 16) ? "H2S" : "CO";
                                     extraNumberStr += " ST Pulse Response:" + byteV;
                                     extraNumberStr += (byteV < 223) ? "( OK )" : "( FAIL )";
                                     if (byteV == 255)
@@ -278,7 +278,7 @@ namespace LogParser.Domain.Mgc
                                 case 0x0012:
                                     extraNumberStr += " ST LEL Test:" + Math.Round(((uByte) * (3.0 / 256.0)), 3) + "V";
                                     break;
-                                default: extraNumberStr = "LogType:" + ((ushort)((this.EventData >> 8) & 255)) + " value:" + byteV; break;
+                                default: extraNumberStr = "LogType:" + ((this.EventData >> 8) & 255) + " value:" + byteV; break;
                             }
                         }
                         else switch (eventDataTemp)
@@ -306,8 +306,7 @@ namespace LogParser.Domain.Mgc
                     else
                     {
                         eventStr = "Undefined Event:";
-                        ushort unknownEventData = this.EventData;
-                        extraNumberStr = "-" + ((int)unknownEventData);
+                        extraNumberStr = "-" + this.EventData;
                     }
                 }
                 eventStr += " " + extraNumberStr;

@@ -10,14 +10,14 @@ namespace LogParser.Domain.MgcPump
     /// </summary>
     public class MgcPumpDataLogEvent : DataLogEventBase
     {
-        public new MgcEvents EventType { get; private set; }
-        public new MgcPumpSensorType SensorType { get; private set; }
+        public MgcEvents EventType { get; private set; }
+        public MgcPumpSensorType SensorType { get; private set; }
 
         /// <summary>
         /// Returns null when the generic header cannot be parsed, so callers must check for null
         /// before use.
         /// </summary>
-        public static new IDataLogEvent Parse(byte[] dataBlock, int index)
+        public static IDataLogEvent Parse(byte[] dataBlock, int index)
         {
             MgcPumpDataLogEvent e = new MgcPumpDataLogEvent();
             if (!e.ParseGeneric(dataBlock, index))
@@ -32,10 +32,10 @@ namespace LogParser.Domain.MgcPump
             {
                 e.HasEventData = false;
                 e.Length = 2;
-                byte[] a = new byte[2];
-                a[0] = e.OriginalBytes[0];
-                a[1] = e.OriginalBytes[1];
-                e.OriginalBytes = a;
+                byte[] newBytes = new byte[2];
+                newBytes[0] = e.OriginalBytes[0];
+                newBytes[1] = e.OriginalBytes[1];
+                e.OriginalBytes = newBytes;
             }
 
             if (e.EventType == MgcEvents.Error)
@@ -64,7 +64,7 @@ namespace LogParser.Domain.MgcPump
         {
             UInt16 Ehi = (UInt16)((num & 0xF000) >> 12);
             UInt16 Emid = (UInt16)((num & 0x0FF0) >> 4);
-            UInt16 Elo = (UInt16)(num & (UInt16)0x000F);
+            UInt16 Elo = (UInt16)(num & 0x000F);
 
             return String.Format(" {0}.{1}.{2}", Ehi, Emid, Elo);
         }
@@ -76,7 +76,7 @@ namespace LogParser.Domain.MgcPump
         {
             UInt16 Ehi = (UInt16)((num & 0xE000) >> 13);
             UInt16 Emid = (UInt16)((num & 0x1F80) >> 7);
-            UInt16 Elo = (UInt16)(num & (UInt16)0x007F);
+            UInt16 Elo = (UInt16)(num & 0x007F);
 
             return String.Format(" {0}.{1}.{2}", Ehi, Emid, Elo);
         }
@@ -108,300 +108,300 @@ namespace LogParser.Domain.MgcPump
             else
                 res = SensorType.ToString() + " " + MgcDataLogEvent.EventToString(EventType);
 
-            string str = EnumStrings.ToString(this.EventStatus);
-            if (!string.IsNullOrEmpty(str))
-                res += " " + str;
+            string eventStatusStr = EnumStrings.ToString(this.EventStatus);
+            if (!string.IsNullOrEmpty(eventStatusStr))
+                res += " " + eventStatusStr;
 
 
             if (HasEventData)
             {
-                string str2 = "";
+                string extraNumberStr = "";
                 if (EventType == MgcEvents.FirmwareChanged)
-                    str2 = EventNumToFirmwareRev(EventData);
+                    extraNumberStr = EventNumToFirmwareRev(EventData);
                 else if (EventType == MgcEvents.FirmwareChangedAlt)
-                    str2 = EventNumToFirmwareRevAlt(EventData);
+                    extraNumberStr = EventNumToFirmwareRevAlt(EventData);
                 else if (EventType == MgcEvents.Error)
                 {
                     // For errors, the label built so far is replaced, so the sensor name and
                     // status are dropped from the text.
                     res = "Event:";
-                    int evntDt = EventData;
-                    bool sOffset = false;
+                    int eventDataTemp = EventData;
+                    bool isExtendedSensor = false;
                     // Codes of 61000 and up carry a sensor band in the thousands digit and a
                     // result code in the remainder; for example, 63022 gives "CO Cal Attempt Zero
                     // FAIL". The bands must be tested from highest to lowest.
-                    if (evntDt >= 61000)
+                    if (eventDataTemp >= 61000)
                     {
-                        if (evntDt >= 64000)
+                        if (eventDataTemp >= 64000)
                         {
-                            str2 = "H2S ";
-                            evntDt -= 64000;
-                            // Only H2S and CO set sOffset, which changes the wording of result
-                            // code 5.
-                            sOffset = true;
+                            extraNumberStr = "H2S ";
+                            eventDataTemp -= 64000;
+                            // Only H2S and CO set isExtendedSensor, which changes the wording of
+                            // result code 5.
+                            isExtendedSensor = true;
                         }
-                        else if (evntDt >= 63000)
+                        else if (eventDataTemp >= 63000)
                         {
-                            str2 = "CO ";
-                            evntDt -= 63000;
-                            sOffset = true;
+                            extraNumberStr = "CO ";
+                            eventDataTemp -= 63000;
+                            isExtendedSensor = true;
                         }
-                        else if (evntDt >= 62000)
+                        else if (eventDataTemp >= 62000)
                         {
-                            str2 = "O2 ";
-                            evntDt -= 62000;
+                            extraNumberStr = "O2 ";
+                            eventDataTemp -= 62000;
                         }
-                        else if (evntDt >= 61000)
+                        else if (eventDataTemp >= 61000)
                         {
-                            str2 = "LEL ";
-                            evntDt -= 61000;
+                            extraNumberStr = "LEL ";
+                            eventDataTemp -= 61000;
                         }
 
-                        switch (evntDt)
+                        switch (eventDataTemp)
                         {
                             case 0:
-                                str2 += "OK";
+                                extraNumberStr += "OK";
                                 break;
                             case 1:
-                                str2 += "Self test OK";
+                                extraNumberStr += "Self test OK";
                                 break;
                             case 2:
-                                str2 += "Self test Deferred";
+                                extraNumberStr += "Self test Deferred";
                                 break;
                             case 3:
-                                str2 += "Self test Zero Low FAIL";
+                                extraNumberStr += "Self test Zero Low FAIL";
                                 break;
                             case 4:
-                                str2 += "Self test Pulse FAIL";
+                                extraNumberStr += "Self test Pulse FAIL";
                                 break;
                             case 5:
-                                str2 += sOffset ? "Self test Zero High FAIL" : "Self test FAIL";
+                                extraNumberStr += isExtendedSensor ? "Self test Zero High FAIL" : "Self test FAIL";
                                 break;
                             case 6:
-                                str2 += "Self test caused ERROR";
+                                extraNumberStr += "Self test caused ERROR";
                                 break;
                             case 7:
-                                str2 += "Self test Deferred too many times";
+                                extraNumberStr += "Self test Deferred too many times";
                                 break;
                             case 8:
-                                str2 += "Self test OTHER";
+                                extraNumberStr += "Self test OTHER";
                                 break;
                             case 9:
-                                str2 += "Pellistor detected";
+                                extraNumberStr += "Pellistor detected";
                                 break;
                             case 10:
-                                str2 += "MEMS Pellistor detected";
+                                extraNumberStr += "MEMS Pellistor detected";
                                 break;
                             case 20:
-                                str2 += "Cal Attempt OK";
+                                extraNumberStr += "Cal Attempt OK";
                                 break;
                             case 21:
-                                str2 += "Cal Attempt UNCALIBRATED";
+                                extraNumberStr += "Cal Attempt UNCALIBRATED";
                                 break;
                             case 22:
-                                str2 += "Cal Attempt Zero FAIL";
+                                extraNumberStr += "Cal Attempt Zero FAIL";
                                 break;
                             case 23:
-                                str2 += "Cal Attempt Weak FAIL";
+                                extraNumberStr += "Cal Attempt Weak FAIL";
                                 break;
                             case 24:
-                                str2 += "Cal Attempt Strong FAIL";
+                                extraNumberStr += "Cal Attempt Strong FAIL";
                                 break;
                             case 25:
-                                str2 += "Cal Attempt Slow FAIL";
+                                extraNumberStr += "Cal Attempt Slow FAIL";
                                 break;
                             case 26:
-                                str2 += "Cal Attempt Unstable FAIL";
+                                extraNumberStr += "Cal Attempt Unstable FAIL";
                                 break;
                             case 27:
-                                str2 += "Cal Attempt Digital FAIL";
+                                extraNumberStr += "Cal Attempt Digital FAIL";
                                 break;
                             case 28:
-                                str2 += "Cal Attempt other FAIL";
+                                extraNumberStr += "Cal Attempt other FAIL";
                                 break;
                             case 29:
-                                str2 += "Cal Attempt Gas not detected";
+                                extraNumberStr += "Cal Attempt Gas not detected";
                                 break;
                             case 30:
-                                str2 += "Cal Attempt Gas dropped out";
+                                extraNumberStr += "Cal Attempt Gas dropped out";
                                 break;
                             case 31:
-                                str2 += "MIPEX, Status Tx";
+                                extraNumberStr += "MIPEX, Status Tx";
                                 break;
                             case 32:
-                                str2 += "MIPEX, Status OK";
+                                extraNumberStr += "MIPEX, Status OK";
                                 break;
                             case 33:
-                                str2 += "MIPEX, Zero Qued";
+                                extraNumberStr += "MIPEX, Zero Qued";
                                 break;
                             case 34:
-                                str2 += "MIPEX, Zero Tx";
+                                extraNumberStr += "MIPEX, Zero Tx";
                                 break;
                             case 35:
-                                str2 += "MIPEX, Zero OK";
+                                extraNumberStr += "MIPEX, Zero OK";
                                 break;
                             case 36:
-                                str2 += "MIPEX, Cal. Tx";
+                                extraNumberStr += "MIPEX, Cal. Tx";
                                 break;
                             case 37:
-                                str2 += "MIPEX, Cal. OK";
+                                extraNumberStr += "MIPEX, Cal. OK";
                                 break;
                             case 38:
-                                str2 += "MIPEX, Timed Out FAIL";
+                                extraNumberStr += "MIPEX, Timed Out FAIL";
                                 break;
                             default:
-                                str2 += "-" + evntDt;
+                                extraNumberStr += "-" + eventDataTemp;
                                 break;
                         }
                     }
-                    else if (evntDt >= 32768)
+                    else if (eventDataTemp >= 32768)
                     {
 
-                        UInt16 temp1 = (UInt16)(EventData & 0xFF);
-                        // temp2 is the low byte read as signed, so 0xFF becomes -1; temp3 is the
+                        UInt16 byteV = (UInt16)(EventData & 0xFF);
+                        // sByte is the low byte read as signed, so 0xFF becomes -1; uByte is the
                         // same byte unsigned.
-                        double temp2 = (temp1 <= 127 ? (Int16)temp1 : (Int16)(temp1 | 0xFF00));
-                        double temp3 = temp1;
-                        UInt16 id = (UInt16)((UInt16)(EventData >> 8) & 0x7F);
-                        switch (id)
+                        double sByte = (byteV <= 127 ? (Int16)byteV : (Int16)(byteV | 0xFF00));
+                        double uByte = byteV;
+                        UInt16 logType = (UInt16)((EventData >> 8) & 0x7F);
+                        switch (logType)
                         {
                             case 0:
-                                str2 = "H2S ST MIN:" + (temp3 / 100) + "V";
+                                extraNumberStr = "H2S ST MIN:" + (uByte / 100) + "V";
                                 break;
                             case 1:
-                                str2 = "CO ST MIN:" + (temp3 / 100) + "V";
+                                extraNumberStr = "CO ST MIN:" + (uByte / 100) + "V";
                                 break;
                             case 2:
-                                str2 = "H2S ST Recovery T:" + temp1 + "ms";
+                                extraNumberStr = "H2S ST Recovery T:" + byteV + "ms";
                                 break;
                             case 3:
-                                str2 = "CO ST Recovery T:" + temp1 + "ms";
+                                extraNumberStr = "CO ST Recovery T:" + byteV + "ms";
                                 break;
                             case 4:
-                                str2 = "H2S Cal. Tau:" + temp1;
+                                extraNumberStr = "H2S Cal. Tau:" + byteV;
                                 break;
                             case 5:
-                                str2 = "CO Cal. Tau:" + temp1;
+                                extraNumberStr = "CO Cal. Tau:" + byteV;
                                 break;
                             case 6:
-                                str2 = "O2 Cal. Tau:" + temp1;
+                                extraNumberStr = "O2 Cal. Tau:" + byteV;
                                 break;
                             case 7:
-                                str2 = "LEL Cal. Tau:" + temp1;
+                                extraNumberStr = "LEL Cal. Tau:" + byteV;
                                 break;
                             case 8:
-                                str2 = "H2S Cal. Stability:" + (temp2 / 10) + "ppm";
+                                extraNumberStr = "H2S Cal. Stability:" + (sByte / 10) + "ppm";
                                 break;
                             case 9:
-                                str2 = "CO Cal. Stability:" + (temp2 / 10) + "ppm";
+                                extraNumberStr = "CO Cal. Stability:" + (sByte / 10) + "ppm";
                                 break;
                             case 10:
-                                str2 = "H2S Cal. Sensitivity:" + temp3 + "XnA/ppm (lim. res., X is any #)";
+                                extraNumberStr = "H2S Cal. Sensitivity:" + uByte + "XnA/ppm (lim. res., X is any #)";
                                 break;
                             case 11:
-                                str2 = "CO Cal. Sensitivity:" + temp3 + "nA/ppm";
+                                extraNumberStr = "CO Cal. Sensitivity:" + uByte + "nA/ppm";
                                 break;
                             case 12:
-                                str2 = "Tau Buffer t of gas:" + temp1;
+                                extraNumberStr = "Tau Buffer t of gas:" + byteV;
                                 break;
                             case 13:
-                                str2 = "Tau final:" + temp1;
+                                extraNumberStr = "Tau final:" + byteV;
                                 break;
                             case 14:
                             case 15:
                                 // The raw byte is scaled by 5 mV; for example, 100 gives 0.5 V,
                                 // which falls inside the 0.4 to 0.6 V pass band.
-                                temp3 = temp3 * 5 / 1000;
-                                if (id == 14)
-                                    str2 = "H2S";
+                                uByte = uByte * 5 / 1000;
+                                if (logType == 14)
+                                    extraNumberStr = "H2S";
                                 else
-                                    str2 = "CO";
-                                str2 += " ST Base:" + temp3 + "V";
-                                if (temp3 >= 0.4 && temp3 <= 0.6)
-                                    str2 += "( OK )";
+                                    extraNumberStr = "CO";
+                                extraNumberStr += " ST Base:" + uByte + "V";
+                                if (uByte >= 0.4 && uByte <= 0.6)
+                                    extraNumberStr += "( OK )";
                                 else
-                                    str2 += "( FAIL )";
+                                    extraNumberStr += "( FAIL )";
                                 break;
                             case 16:
                             case 17:
-                                if (id == 16)
-                                    str2 = "H2S";
+                                if (logType == 16)
+                                    extraNumberStr = "H2S";
                                 else
-                                    str2 = "CO";
-                                str2 += " ST Pulse Response:" + temp1;
+                                    extraNumberStr = "CO";
+                                extraNumberStr += " ST Pulse Response:" + byteV;
                                 // Values 0 to 222 pass; the bracketed text then estimates the
                                 // meaning on separate bands, where 255 means above base voltage.
-                                if (temp1 < 223)
-                                    str2 += "(OK)";
+                                if (byteV < 223)
+                                    extraNumberStr += "(OK)";
                                 else
-                                    str2 += "(FAIL)";
+                                    extraNumberStr += "(FAIL)";
 
-                                if (temp1 == 255)
-                                    str2 += "[>baseV]";
-                                else if (temp1 < 128)
-                                    str2 += "[" + (128 - temp1) + "ms]";
-                                else if (temp1 <= 223)
-                                    str2 += "[min.~" + Math.Round(((temp3 - 128) / (223 - 128) * (0.325 - 0)), 3) + "V]";
+                                if (byteV == 255)
+                                    extraNumberStr += "[>baseV]";
+                                else if (byteV < 128)
+                                    extraNumberStr += "[" + (128 - byteV) + "ms]";
+                                else if (byteV <= 223)
+                                    extraNumberStr += "[min.~" + Math.Round(((uByte - 128) / (223 - 128) * (0.325 - 0)), 3) + "V]";
                                 else
-                                    str2 += "[min.~" + Math.Round((0.325 + ((temp3 - 223) / (255 - 223) * (0.5 - 0.325))), 3) + "V]";
+                                    extraNumberStr += "[min.~" + Math.Round((0.325 + ((uByte - 223) / (255 - 223) * (0.5 - 0.325))), 3) + "V]";
                                 break;
                             case 18:
-                                // This line appends to an empty str2, so the text starts with a
-                                // space. Scaling is 3/256 V per count; for example, 128 gives 1.5
-                                // V.
-                                str2 += " ST LEL Test:" + Math.Round((temp3 * 3 / 256), 3) + "V";
+                                // This line appends to an empty extraNumberStr, so the text starts
+                                // with a space. Scaling is 3/256 V per count; for example, 128
+                                // gives 1.5 V.
+                                extraNumberStr += " ST LEL Test:" + Math.Round((uByte * 3 / 256), 3) + "V";
                                 break;
                             default:
                                 // The raw log type shown here keeps the high bit, which is 1 on
-                                // this path, so it shows the id plus 128.
-                                str2 = "LogType:" + (UInt16)((EventData >> 8) & 0xFF) + " value:" + temp1;
+                                // this path, so it shows the log type plus 128.
+                                extraNumberStr = "LogType:" + ((EventData >> 8) & 0xFF) + " value:" + byteV;
                                 break;
                         }
                     }
                     else
                     {
-                        switch (evntDt)
+                        switch (eventDataTemp)
                         {
                             case 0:
-                                str2 += "OK";
+                                extraNumberStr += "OK";
                                 break;
                             case 1:
-                                str2 += "Config Memory Corrupt ERROR";
+                                extraNumberStr += "Config Memory Corrupt ERROR";
                                 break;
                             case 2:
-                                str2 += "eventDataStr Memory Corrupt ERROR";
+                                extraNumberStr += "eventDataStr Memory Corrupt ERROR";
                                 break;
                             case 3:
-                                str2 += "Prog Memory Corrupt ERROR";
+                                extraNumberStr += "Prog Memory Corrupt ERROR";
                                 break;
                             case 4:
-                                str2 += "NA ERROR";
+                                extraNumberStr += "NA ERROR";
                                 break;
                             case 5:
-                                str2 += "Bad Battery ERROR";
+                                extraNumberStr += "Bad Battery ERROR";
                                 break;
                             case 6:
-                                str2 += "Bad Sensor ERROR";
+                                extraNumberStr += "Bad Sensor ERROR";
                                 break;
                             case 7:
-                                str2 += "Prog CRC ERROR";
+                                extraNumberStr += "Prog CRC ERROR";
                                 break;
                             case 8:
-                                str2 += "Mem CRC ERROR";
+                                extraNumberStr += "Mem CRC ERROR";
                                 break;
                             case 9:
-                                str2 += "Self Test Kick";
+                                extraNumberStr += "Self Test Kick";
                                 break;
                             default:
                                 // Other low codes are shown as an offset from 26000, clamped to
                                 // -1000 to 6000 and then divided by 10 for ppm; for example, 26500
                                 // gives "[500](50ppm)".
-                                double temp1 = evntDt - 26000;
-                                if (temp1 < -1000)
-                                    temp1 = -1000;
-                                else if (temp1 > 6000)
-                                    temp1 = 6000;
-                                str2 += "#" + evntDt + "[" + (temp1) + "](" + temp1 / 10 + "ppm)";
+                                double extraNumberTemp = eventDataTemp - 26000;
+                                if (extraNumberTemp < -1000)
+                                    extraNumberTemp = -1000;
+                                else if (extraNumberTemp > 6000)
+                                    extraNumberTemp = 6000;
+                                extraNumberStr += "#" + eventDataTemp + "[" + (extraNumberTemp) + "](" + extraNumberTemp / 10 + "ppm)";
                                 break;
                         }
                     }
@@ -409,11 +409,10 @@ namespace LogParser.Domain.MgcPump
                 else
                 {
                     res = "Undefined Event:";
-                    int evntDt = EventData;
-                    str2 = "-" + (int)evntDt;
+                    extraNumberStr = "-" + EventData;
                 }
 
-                res += " " + str2;
+                res += " " + extraNumberStr;
 
             }
             return res;
