@@ -19,7 +19,7 @@ namespace LogParser.Domain.Mgc
         public MgcCoSensorConfiguration()
             : base((int)SENSOR_TYPE, SENSOR_NAME, new MgcAlarmStatus(), true, true, false, "ppm", "mv", "nA/ppm")
         {
-            FlagOption disabled = new FlagOption(String.Format("Sensor{0}Disabled", Environment.NewLine), (byte)0x00);
+            FlagOption disabled = new FlagOption(String.Format("Sensor{0}Disabled", Environment.NewLine), 0x00);
             SetFlagOptions(new List<IFlagOption> { disabled });
             SetNumericOptions(NumericOption.GenerateStandardSensorNumericOptions());
             AddNumericOptions(NumericOption.GenerateTwaStelSensorNumericOptions());

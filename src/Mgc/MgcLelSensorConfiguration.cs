@@ -19,11 +19,11 @@ namespace LogParser.Domain.Mgc
         public MgcLelSensorConfiguration()
             : base((int)SENSOR_TYPE, SENSOR_NAME, new MgcAlarmStatus(), true, true, false, "%LEL", "mv", "uV/%CH4")
         {
-            FlagOption disabled = new FlagOption(String.Format("Sensor{0}Disabled", Environment.NewLine), (byte)0x00);
+            FlagOption disabled = new FlagOption(String.Format("Sensor{0}Disabled", Environment.NewLine), 0x00);
             // Digital shares flag code 0x0f and passes an extra true argument that the disabled
             // and MSHA flags do not.
-            FlagOption digital = new FlagOption("Digital", (byte)0x0f, true);
-            FlagOption mshaModeENUS = new FlagOption(String.Format("MSHA{0}Mode", Environment.NewLine), (byte)0x05);
+            FlagOption digital = new FlagOption("Digital", 0x0f, true);
+            FlagOption mshaModeENUS = new FlagOption(String.Format("MSHA{0}Mode", Environment.NewLine), 0x05);
             SetFlagOptions(new List<IFlagOption> { disabled, digital, mshaModeENUS });
             SetNumericOptions(NumericOption.GenerateStandardSensorNumericOptions());
             Reading reading = new Reading(0, "%LEL", "0.0");

@@ -19,7 +19,7 @@ namespace LogParser.Domain.Mgc
         public MgcO2SensorConfiguration()
             : base((int)SENSOR_TYPE, SENSOR_NAME, new MgcAlarmStatus(), true, true, false, "%O2", string.Empty, "uA/%02")
         {
-            FlagOption disabled = new FlagOption(String.Format("Sensor{0}Disabled", Environment.NewLine), (byte)0x00);
+            FlagOption disabled = new FlagOption(String.Format("Sensor{0}Disabled", Environment.NewLine), 0x00);
             SetFlagOptions(new List<IFlagOption> { disabled });
             SetNumericOptions(NumericOption.GenerateStandardSensorNumericOptions());
             Reading reading = new Reading(0, "%O2", "0.0");

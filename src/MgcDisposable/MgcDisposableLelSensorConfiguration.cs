@@ -54,9 +54,7 @@ namespace LogParser.Domain.MgcDisposable
 
         public override ISensorConfiguration ParseReadings(byte[] data)
         {
-            // The literal 3 must stay equal to READINGS_LENGTH; a mismatch throws
-            // ArgumentException.
-            if (data.Length != 3)
+            if (data.Length != READINGS_LENGTH)
                 throw new System.ArgumentException();
 
             MgcDisposableLelSensorConfiguration sensor = new MgcDisposableLelSensorConfiguration();

@@ -29,7 +29,7 @@ namespace LogParser.Domain.MgcPump
             {
                 // Any byte value converts without error, and codes not named in the enum fall to
                 // the default of ToString.
-                return ((MgcPumpAlarmStatusEnum)((int)AlarmStatusCode));
+                return ((MgcPumpAlarmStatusEnum)AlarmStatusCode);
             }
             set
             {
@@ -43,12 +43,12 @@ namespace LogParser.Domain.MgcPump
         /// </summary>
         public override bool IsAlarm()
         {
-            MgcPumpAlarmStatusEnum temp = AlarmStatus;
-            return (temp != MgcPumpAlarmStatusEnum.NoAlarm
-                    && temp != MgcPumpAlarmStatusEnum.Spanning
-                    && temp != MgcPumpAlarmStatusEnum.Charging
-                    && temp != MgcPumpAlarmStatusEnum.WarmingUp
-                    && temp != MgcPumpAlarmStatusEnum.Testing);
+            MgcPumpAlarmStatusEnum mgcPumpAlarmStatus = AlarmStatus;
+            return (mgcPumpAlarmStatus != MgcPumpAlarmStatusEnum.NoAlarm
+                    && mgcPumpAlarmStatus != MgcPumpAlarmStatusEnum.Spanning
+                    && mgcPumpAlarmStatus != MgcPumpAlarmStatusEnum.Charging
+                    && mgcPumpAlarmStatus != MgcPumpAlarmStatusEnum.WarmingUp
+                    && mgcPumpAlarmStatus != MgcPumpAlarmStatusEnum.Testing);
         }
 
         public override string ToString()

@@ -59,8 +59,7 @@ namespace LogParser.Domain.MgcPump
 
         public override ISensorConfiguration ParseReadings(byte[] data)
         {
-            // The literal 3 must stay equal to READINGS_LENGTH.
-            if (data.Length != 3)
+            if (data.Length != READINGS_LENGTH)
                 throw new System.ArgumentException();
 
             MgcPumpLelSensorConfiguration sensor = new MgcPumpLelSensorConfiguration();
